@@ -16,10 +16,6 @@ namespace UnityEngine
 			live.Add(this);
 		}
 		public static implicit operator bool(Object exists) => !ReferenceEquals(exists, null);
-		public static bool operator ==(Object x, Object y) => ReferenceEquals(x, y);
-		public static bool operator !=(Object x, Object y) => !ReferenceEquals(x, y);
-		public override bool Equals(object other) => ReferenceEquals(this, other);
-		public override int GetHashCode() => base.GetHashCode();
 	}
 	public class ScriptableObject : Object
 	{
