@@ -14,7 +14,7 @@ public class DataHandler : MonoBehaviour
 
 namespace TFBGames
 {
-	public class HoldingHandler : MonoBehaviour
+	public class HoldingHandler
 	{
 		public enum HandType
 		{
@@ -33,7 +33,7 @@ namespace Landfall.TABS
 		public Icon Icon;
 		public string ID => GUID.ToString();
 	}
-	public class Icon : ScriptableObject
+	public class Icon : UnityEngine.Object
 	{
 	}
 	public class Faction
@@ -41,7 +41,7 @@ namespace Landfall.TABS
 		public DatabaseEntity Entity = new DatabaseEntity();
 		public UnitBlueprint[] Units = new UnitBlueprint[0];
 	}
-	public class UnitBlueprint : ScriptableObject
+	public class UnitBlueprint : UnityEngine.Object
 	{
 		public DatabaseEntity Entity = new DatabaseEntity();
 		public GameObject RightWeapon;

@@ -17,9 +17,6 @@ namespace UnityEngine
 		}
 		public static implicit operator bool(Object exists) => !ReferenceEquals(exists, null);
 	}
-	public class ScriptableObject : Object
-	{
-	}
 	public class Component : Object
 	{
 		public GameObject gameObject { get; internal set; }
