@@ -72,74 +72,74 @@ namespace Landfall.TABS
 		}
 		public static void WriteStuffDown()
 		{
-			string text = "UnitIDs.txt";
-			string text2 = "WeaponIDs.txt";
-			string text3 = "CombatMoves.txt";
-			string text4 = "Icons.txt";
-			string text5 = "Projectiles.txt";
+			string unitIDsFile = "UnitIDs.txt";
+			string weaponIDsFile = "WeaponIDs.txt";
+			string combatMovesFile = "CombatMoves.txt";
+			string iconsFile = "Icons.txt";
+			string projectilesFile = "Projectiles.txt";
 			// Skips only when all five files exist; otherwise every file is rewritten, relative to
 			// the working directory.
-			if (File.Exists(text) && File.Exists(text2) && File.Exists(text3) && File.Exists(text4) && File.Exists(text5))
+			if (File.Exists(unitIDsFile) && File.Exists(weaponIDsFile) && File.Exists(combatMovesFile) && File.Exists(iconsFile) && File.Exists(projectilesFile))
 			{
 				return;
 			}
 			// Each entry is an index line, a name line, an ID line, then a blank line.
-			StreamWriter streamWriter = File.CreateText(text);
+			StreamWriter unitIDsWriter = File.CreateText(unitIDsFile);
 			for (int i = 0; i < LandfallUnitDatabase.GetDatabase().Units.Count; i++)
 			{
-				streamWriter.WriteLine(i);
-				streamWriter.WriteLine(LandfallUnitDatabase.GetDatabase().Units[i].Name);
-				streamWriter.WriteLine(LandfallUnitDatabase.GetDatabase().Units[i].Entity.ID);
-				streamWriter.WriteLine("");
+				unitIDsWriter.WriteLine(i);
+				unitIDsWriter.WriteLine(LandfallUnitDatabase.GetDatabase().Units[i].Name);
+				unitIDsWriter.WriteLine(LandfallUnitDatabase.GetDatabase().Units[i].Entity.ID);
+				unitIDsWriter.WriteLine("");
 			}
-			streamWriter.Close();
-			StreamWriter streamWriter2 = File.CreateText(text2);
+			unitIDsWriter.Close();
+			StreamWriter weaponIDsWriter = File.CreateText(weaponIDsFile);
 			for (int j = 0; j < LandfallUnitDatabase.GetDatabase().Weapons.Count; j++)
 			{
-				streamWriter2.WriteLine(j);
-				streamWriter2.WriteLine(LandfallUnitDatabase.GetDatabase().Weapons[j].name);
-				streamWriter2.WriteLine("");
+				weaponIDsWriter.WriteLine(j);
+				weaponIDsWriter.WriteLine(LandfallUnitDatabase.GetDatabase().Weapons[j].name);
+				weaponIDsWriter.WriteLine("");
 			}
-			streamWriter2.Close();
-			StreamWriter streamWriter3 = File.CreateText(text3);
+			weaponIDsWriter.Close();
+			StreamWriter combatMovesWriter = File.CreateText(combatMovesFile);
 			for (int k = 0; k < LandfallUnitDatabase.GetDatabase().CombatMoves.Count; k++)
 			{
-				streamWriter3.WriteLine(k);
-				streamWriter3.WriteLine(LandfallUnitDatabase.GetDatabase().CombatMoves[k].name);
-				streamWriter3.WriteLine("");
+				combatMovesWriter.WriteLine(k);
+				combatMovesWriter.WriteLine(LandfallUnitDatabase.GetDatabase().CombatMoves[k].name);
+				combatMovesWriter.WriteLine("");
 			}
-			streamWriter3.Close();
-			StreamWriter streamWriter4 = File.CreateText(text4);
+			combatMovesWriter.Close();
+			StreamWriter iconsWriter = File.CreateText(iconsFile);
 			for (int l = 0; l < LandfallUnitDatabase.GetDatabase().Icons.Count; l++)
 			{
-				streamWriter4.WriteLine(l);
-				streamWriter4.WriteLine(LandfallUnitDatabase.GetDatabase().Icons[l].name);
-				streamWriter4.WriteLine("");
+				iconsWriter.WriteLine(l);
+				iconsWriter.WriteLine(LandfallUnitDatabase.GetDatabase().Icons[l].name);
+				iconsWriter.WriteLine("");
 			}
-			streamWriter4.Close();
-			StreamWriter streamWriter5 = File.CreateText(text5);
+			iconsWriter.Close();
+			StreamWriter projectilesWriter = File.CreateText(projectilesFile);
 			// Counts only the projectile entries written, so it does not match the weapon index.
-			int num = 0;
+			int projectileIndex = 0;
 			for (int m = 0; m < LandfallUnitDatabase.GetDatabase().Weapons.Count; m++)
 			{
 				try
 				{
 					if ((bool)LandfallUnitDatabase.GetDatabase().Weapons[m].GetComponent<Weapon>().GetComponent<RangeWeapon>() && LandfallUnitDatabase.GetDatabase().Weapons[m].name != "Thrower_Crow")
 					{
-						streamWriter5.WriteLine(num);
-						streamWriter5.WriteLine(LandfallUnitDatabase.GetDatabase().Weapons[m].GetComponent<Weapon>().GetComponent<RangeWeapon>().objectToSpawn.name);
-						streamWriter5.WriteLine("");
-						num++;
+						projectilesWriter.WriteLine(projectileIndex);
+						projectilesWriter.WriteLine(LandfallUnitDatabase.GetDatabase().Weapons[m].GetComponent<Weapon>().GetComponent<RangeWeapon>().objectToSpawn.name);
+						projectilesWriter.WriteLine("");
+						projectileIndex++;
 					}
 				}
 				catch (Exception ex)
 				{
-					streamWriter5.WriteLine(LandfallUnitDatabase.GetDatabase().Weapons[m].name);
-					streamWriter5.WriteLine(ex);
+					projectilesWriter.WriteLine(LandfallUnitDatabase.GetDatabase().Weapons[m].name);
+					projectilesWriter.WriteLine(ex);
 				}
 			}
-			streamWriter5.Flush();
-			streamWriter5.Close();
+			projectilesWriter.Flush();
+			projectilesWriter.Close();
 		}
 		public static void AddUnitToFaction(UnitBlueprint unit, Icon unitIcon, string name, int factionId)
 		{
