@@ -124,7 +124,7 @@ namespace Landfall.TABS
 			{
 				try
 				{
-					if ((bool)LandfallUnitDatabase.GetDatabase().Weapons[m].GetComponent<Weapon>().GetComponent<RangeWeapon>() && LandfallUnitDatabase.GetDatabase().Weapons[m].name != "Thrower_Crow")
+					if (LandfallUnitDatabase.GetDatabase().Weapons[m].GetComponent<Weapon>().GetComponent<RangeWeapon>() && LandfallUnitDatabase.GetDatabase().Weapons[m].name != "Thrower_Crow")
 					{
 						projectilesWriter.WriteLine(projectileIndex);
 						projectilesWriter.WriteLine(LandfallUnitDatabase.GetDatabase().Weapons[m].GetComponent<Weapon>().GetComponent<RangeWeapon>().objectToSpawn.name);
