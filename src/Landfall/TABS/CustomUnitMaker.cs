@@ -158,16 +158,16 @@ namespace Landfall.TABS
 		public static void CreateNewUnit(string name, string baseUnitID)
 		{
 			LandfallUnitDatabase database = LandfallUnitDatabase.GetDatabase();
-			UnitBlueprint unitBlueprint2 = new UnitBlueprint(database.GetUnitByGUID(new Guid(baseUnitID)));
-			unitBlueprint2.Entity.Name = name;
+			UnitBlueprint newUnit = new UnitBlueprint(database.GetUnitByGUID(new Guid(baseUnitID)));
+			newUnit.Entity.Name = name;
 			// A duplicate name throws here, before the database is touched.
-			dico.Add(unitBlueprint2.Entity.Name, unitBlueprint2);
+			dico.Add(newUnit.Entity.Name, newUnit);
 			// Registers with the database only once per GUID.
-			if (!unitsCreatedNames.Contains(unitBlueprint2.Entity.GUID))
+			if (!unitsCreatedNames.Contains(newUnit.Entity.GUID))
 			{
-				unitsCreatedNames.Add(unitBlueprint2.Entity.GUID);
-				database.AddUnitWithID(unitBlueprint2);
-				database.Units.Add(unitBlueprint2);
+				unitsCreatedNames.Add(newUnit.Entity.GUID);
+				database.AddUnitWithID(newUnit);
+				database.Units.Add(newUnit);
 			}
 		}
 	}
