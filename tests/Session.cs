@@ -19,7 +19,7 @@ namespace CustomUnits.Tests
 		protected Session()
 		{
 			CustomUnitMaker.dico.Clear();
-			CustomUnitMaker.unitsCreatedNames.Clear();
+			CustomUnitMaker.unitsCreatedGUIDs.Clear();
 			CustomUnitMaker.unusedUnitsFoundWeapon.Clear();
 			CustomUnitMaker.unusedUnitsFoundID.Clear();
 		}

@@ -50,7 +50,7 @@ namespace CustomUnits.Tests
 			int count = database.Units.Count;
 			Assert.Throws<ArgumentException>(() => CustomUnitMaker.CreateNewUnit("Copy", BaseID));
 			Assert.Equal(count, database.Units.Count);
-			Assert.Single(CustomUnitMaker.unitsCreatedNames);
+			Assert.Single(CustomUnitMaker.unitsCreatedGUIDs);
 		}
 	}
 

@@ -12,7 +12,7 @@ namespace Landfall.TABS
 	{
 		public static List<int> unusedUnitsFoundWeapon = new List<int>();
 		public static List<string> unusedUnitsFoundID = new List<string>();
-		public static List<Guid> unitsCreatedNames = new List<Guid>();
+		public static List<Guid> unitsCreatedGUIDs = new List<Guid>();
 		public static Dictionary<string, UnitBlueprint> dico = new Dictionary<string, UnitBlueprint>();
 		public static Dictionary<int, GameObject> projIndexToObj = new Dictionary<int, GameObject>();
 		/// <summary>
@@ -163,9 +163,9 @@ namespace Landfall.TABS
 			// A duplicate name throws here, before the database is touched.
 			dico.Add(newUnit.Entity.Name, newUnit);
 			// Registers with the database only once per GUID.
-			if (!unitsCreatedNames.Contains(newUnit.Entity.GUID))
+			if (!unitsCreatedGUIDs.Contains(newUnit.Entity.GUID))
 			{
-				unitsCreatedNames.Add(newUnit.Entity.GUID);
+				unitsCreatedGUIDs.Add(newUnit.Entity.GUID);
 				database.AddUnitWithID(newUnit);
 				database.Units.Add(newUnit);
 			}
