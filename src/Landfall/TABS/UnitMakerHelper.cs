@@ -441,12 +441,10 @@ namespace Landfall.TABS
         }
 
         /// <summary>
-        /// Runs on each spawned unit object. The database lookup here is not used by the check
-        /// below.
+        /// Runs on each spawned unit object.
         /// </summary>
         public static void EventsAfterSpawn(GameObject unitObject, UnitBlueprint unit, string id)
         {
-            var database = LandfallUnitDatabase.GetDatabase();
             // The same name-and-id test as in NewUnitStats, so only the custom Fire Snake keeps
             // living. Its KillAfterSeconds component is disabled rather than removed.
             if (unit.Entity.Name == "Fire Snake" && id != "ed36ab6e-c396-4272-ae65-bf852ff75fce")
