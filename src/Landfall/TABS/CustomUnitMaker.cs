@@ -94,47 +94,47 @@ namespace Landfall.TABS
 			}
 			unitIDsWriter.Close();
 			StreamWriter weaponIDsWriter = File.CreateText(weaponIDsFile);
-			for (int j = 0; j < LandfallUnitDatabase.GetDatabase().Weapons.Count; j++)
+			for (int i = 0; i < LandfallUnitDatabase.GetDatabase().Weapons.Count; i++)
 			{
-				weaponIDsWriter.WriteLine(j);
-				weaponIDsWriter.WriteLine(LandfallUnitDatabase.GetDatabase().Weapons[j].name);
+				weaponIDsWriter.WriteLine(i);
+				weaponIDsWriter.WriteLine(LandfallUnitDatabase.GetDatabase().Weapons[i].name);
 				weaponIDsWriter.WriteLine("");
 			}
 			weaponIDsWriter.Close();
 			StreamWriter combatMovesWriter = File.CreateText(combatMovesFile);
-			for (int k = 0; k < LandfallUnitDatabase.GetDatabase().CombatMoves.Count; k++)
+			for (int i = 0; i < LandfallUnitDatabase.GetDatabase().CombatMoves.Count; i++)
 			{
-				combatMovesWriter.WriteLine(k);
-				combatMovesWriter.WriteLine(LandfallUnitDatabase.GetDatabase().CombatMoves[k].name);
+				combatMovesWriter.WriteLine(i);
+				combatMovesWriter.WriteLine(LandfallUnitDatabase.GetDatabase().CombatMoves[i].name);
 				combatMovesWriter.WriteLine("");
 			}
 			combatMovesWriter.Close();
 			StreamWriter iconsWriter = File.CreateText(iconsFile);
-			for (int l = 0; l < LandfallUnitDatabase.GetDatabase().Icons.Count; l++)
+			for (int i = 0; i < LandfallUnitDatabase.GetDatabase().Icons.Count; i++)
 			{
-				iconsWriter.WriteLine(l);
-				iconsWriter.WriteLine(LandfallUnitDatabase.GetDatabase().Icons[l].name);
+				iconsWriter.WriteLine(i);
+				iconsWriter.WriteLine(LandfallUnitDatabase.GetDatabase().Icons[i].name);
 				iconsWriter.WriteLine("");
 			}
 			iconsWriter.Close();
 			StreamWriter projectilesWriter = File.CreateText(projectilesFile);
 			// Counts only the projectile entries written, so it does not match the weapon index.
 			int projectileIndex = 0;
-			for (int m = 0; m < LandfallUnitDatabase.GetDatabase().Weapons.Count; m++)
+			for (int i = 0; i < LandfallUnitDatabase.GetDatabase().Weapons.Count; i++)
 			{
 				try
 				{
-					if (LandfallUnitDatabase.GetDatabase().Weapons[m].GetComponent<Weapon>().GetComponent<RangeWeapon>() && LandfallUnitDatabase.GetDatabase().Weapons[m].name != "Thrower_Crow")
+					if (LandfallUnitDatabase.GetDatabase().Weapons[i].GetComponent<Weapon>().GetComponent<RangeWeapon>() && LandfallUnitDatabase.GetDatabase().Weapons[i].name != "Thrower_Crow")
 					{
 						projectilesWriter.WriteLine(projectileIndex);
-						projectilesWriter.WriteLine(LandfallUnitDatabase.GetDatabase().Weapons[m].GetComponent<Weapon>().GetComponent<RangeWeapon>().objectToSpawn.name);
+						projectilesWriter.WriteLine(LandfallUnitDatabase.GetDatabase().Weapons[i].GetComponent<Weapon>().GetComponent<RangeWeapon>().objectToSpawn.name);
 						projectilesWriter.WriteLine("");
 						projectileIndex++;
 					}
 				}
 				catch (Exception ex)
 				{
-					projectilesWriter.WriteLine(LandfallUnitDatabase.GetDatabase().Weapons[m].name);
+					projectilesWriter.WriteLine(LandfallUnitDatabase.GetDatabase().Weapons[i].name);
 					projectilesWriter.WriteLine(ex);
 				}
 			}
